@@ -10,11 +10,11 @@ namespace Grid_API.Service_DataAccessLayer
     {
         public CommonDataAccessLayer()
         {
-            Run("CREATE TABLE IF NOT EXISTS Tokens (Token TEXT); CREATE TABLE IF NOT EXISTS Calendar (ID INTEGER PRIMARY KEY, Subject TEXT, StartTime DATETIME, EndTime DATETIME)", c => c.ExecuteNonQuery());
+            Run("CREATE TABLE IF NOT EXISTS Tokens (Token); CREATE TABLE IF NOT EXISTS Calendar (ID INTEGER PRIMARY KEY, Subject, StartTime, EndTime)", c => c.ExecuteNonQuery());
         }
         public bool IsTokenValid(string token)
         {
-            return Run("SELECT COUNT(*) FROM Tokens WHERE Token = @p0", c => Convert.ToInt32(c.ExecuteScalar()) > 0, token);
+            return Run("SELECT 1 FROM Tokens WHERE Token = @p0", c => c.ExecuteScalar() != null, token);
         }
         public List<CalendarDTO> FetchCalendarDetails(CalendarDTO range)
         {
@@ -56,7 +56,7 @@ namespace Grid_API.Service_DataAccessLayer
             {
                 connection.Open();
                 for (int i = 0; i < values.Length; i++)
-                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                    command.Parameters.AddWithValue("@p" + i, values[i] is DateTime time ? time.ToLocalTime() : values[i]);
                 return execute(command);
             }
         }

@@ -8,7 +8,7 @@ namespace Grid_API.Service_DataAccessLayer
 {
     public class CommonDataAccessLayer
     {
-        public CommonDataAccessLayer()
+        static CommonDataAccessLayer()
         {
             Run("CREATE TABLE IF NOT EXISTS Tokens (Token); CREATE TABLE IF NOT EXISTS Calendar (ID INTEGER PRIMARY KEY, Subject, StartTime, EndTime)", c => c.ExecuteNonQuery());
         }
@@ -49,7 +49,7 @@ namespace Grid_API.Service_DataAccessLayer
                 return events;
             }, values);
         }
-        T Run<T>(string sql, Func<SqliteCommand, T> execute, params object[] values)
+        static T Run<T>(string sql, Func<SqliteCommand, T> execute, params object[] values)
         {
             using (SqliteConnection connection = new SqliteConnection("Data Source=Grid.db"))
             using (SqliteCommand command = new SqliteCommand(sql, connection))

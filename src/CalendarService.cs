@@ -36,12 +36,12 @@ namespace Grid_API.CalendarService_Layer
         public ResponseDTO<string> FetchData(string data)
         {
             ResponseDTO<string> returnData = new ResponseDTO<string>();
-            CalendarBusinessLayer userBusinessLayer = new CalendarBusinessLayer();
+            CalendarBusinessLayer calendarBusinessLayer = new CalendarBusinessLayer();
             try
             {
                 // On success Status is set to 0; on an exception Status keeps the DTO's default
                 // and RCode carries the message.
-                returnData.RData = userBusinessLayer.AddUpdateData(data);
+                returnData.RData = calendarBusinessLayer.AddUpdateData(data);
                 returnData.Status = 0;
                 returnData.RCode = "success222222222";
             }
